@@ -128,7 +128,6 @@ public static class Scenes
         var gif = new GameObject("GIF").AddComponent<GIF>();
         gif.gameObject.AddComponent<RawImage>();
         gif.frames = Enumerable.Range(0, 3).Select(i => new Texture2D { name = "frame" + i }).ToArray();
-        gif.fps = 10;
     }
 
     private static AudioController Music()
@@ -159,11 +158,14 @@ public static class Scenes
     // Sets a serialized field, private ones included, as a Unity scene does when it loads.
     private static void Wire(object target, string field, object value)
     {
-        var type = target.GetType();
-        while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+        for (var type = target.GetType(); ; type = type.BaseType)
         {
-            type = type.BaseType;
+            var info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (info != null)
+            {
+                info.SetValue(target, value);
+                return;
+            }
         }
-        type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
     }
 }
