@@ -152,10 +152,10 @@ public class GameControl : MonoBehaviour
             Difficulty(numberOfMatches, matches);
             matches++;
             pdPatch.SendFloat("pares_feitos", matches);
+            //audio it is a match
+            pdPatch.SendBang("card-2-correct");
             foreach (MainToken token in activeTokens)
             {
-                //audio it is a match
-                pdPatch.SendBang("card-2-correct");
                 if (token.faceIndex == visibleFaces[0])
                 {
                     token.matched = true;

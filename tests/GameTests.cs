@@ -62,6 +62,7 @@ public class GameTests
         Assert.All(pairs[0], card => Assert.True(card.matched && FaceUp(card)));
         Assert.True(Find("Heart0").activeSelf && Find("Crow0").activeSelf && !Find("Heart1").activeSelf);
         Assert.Equal(1, Count("pd float pares_feitos 1"));
+        Assert.Equal(1, Count("pd bang card-2-correct"));
         Assert.False(Find("WinText").activeSelf);
         Array.ForEach(pairs.Skip(1).SelectMany(pair => pair).ToArray(), Click);
         Assert.True(Find("WinText").activeSelf);
