@@ -84,10 +84,10 @@ public class GameControl : MonoBehaviour
             sideMargin = newX;
         }
         //define a posicao da camera
-        int maxColunsOraImpar = numberOfColumns * numberOfColumns;
-        // vector only ever sums the zero margins, so this division leaves x and y at 0.
-        vector.x = vector.x / maxColunsOraImpar;
-        vector.y = vector.y / maxColunsOraImpar;
+        int numberOfCells = numberOfColumns * numberOfColumns;
+        // vector sums the margins of every grid cell, so this division centres the camera on the grid.
+        vector.x = vector.x / numberOfCells;
+        vector.y = vector.y / numberOfCells;
         vector.z = -10.0f;
 
         Camera.main.transform.position = vector;
