@@ -47,7 +47,7 @@ public class GameControl : MonoBehaviour
                 ids.Add(tokenIndex);
             }
         }
-        text.gameObject.SetActive(false);
+        text.SetActive(false);
 
         //encontra o numero de colunas
         int numberOfColumns = Mathf.CeilToInt(Mathf.Sqrt(numberOfMatches * 2));
